@@ -1,0 +1,140 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The game's state is static, as in Unity: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class ItemPlateTests
+{
+	// S.RARE, Lv.3, stat 2 zero, fire 20%, sells for 500.
+	const string Sword = "0,120,0,150,25,30,0,20,-1,0,-1,0,3,0,500,2";
+	// UNCOMMON bow, no effects.
+	const string Bow = "2,70,400,80,60,80,-1,0,-1,0,-1,0,1,0,150,0";
+
+	public ItemPlateTests(){
+		PlayerPrefs.DeleteAll();
+		GlobalParam.langage = 0;
+		GlobalParam.WindowOpenCount = 0;
+	}
+
+	static void Item(int i,string data){
+		PlayerPrefs.SetString("ItemData" + i, data);
+		PlayerPrefs.SetInt("ItemNum", Math.Max(PlayerPrefs.GetInt("ItemNum"), i + 1));
+	}
+
+	static Scene Open(int type,int itemPos = -1){
+		Scene scene = new Scene(type, 0);
+		GetState.LoadHaveItemData();
+		for (int i = 0; i < GetState.haveItemDataList.Count; i++) {
+			scene.plates[i].posIndex = scene.plates[i].itemIndex = i;
+			scene.plates[i].InstancePlate(GetState.haveItemDataList[i].itemIndex, false, type, itemPos, 0);
+		}
+		scene.Frames();
+		return scene;
+	}
+
+	static void Tap(ItemPlate plate){ plate.buttonObj.GetComponent<UIButton>().OnClick(); }
+	static void Lock(ItemPlate plate){ plate.itemRockMark.GetComponent<UIButton>().OnClick(); }
+	static string Effects(ItemPlate plate){ return plate.BigText.GetComponentInChildren<UILabel>().text; }
+
+	[Fact]
+	public void CardShowsTheSavedItemInJapaneseAndEnglish(){
+		Item(0, Sword);
+		PlayerPrefs.SetString("ItemMaterialData0", "1,5,10");
+		ItemPlate plate = Open(2).plates[0];
+		Assert.Equal("ブロンズソード Lv.3", plate.itemNameLabel.text);
+		Assert.Equal("S.RARE", plate.raretyLabel.text);
+		Assert.Equal(new[] { "120", "-", "1.50", "2.5", "3.0" }, plate.itemTextLabel.Select(l => l.text));
+		Assert.Equal("火属性の力を[fff700]20%[-]帯びる\n宝箱ドロップ率[fff700]10%[-]UP\n", Effects(plate));
+		Assert.Equal("剣", plate.typeLabel.text);
+		Assert.Equal("売却\n[ffcc00]500G[-]", plate.buttonLabel.text);
+		Assert.Equal(180, plate.shaine.height);
+		Assert.Equal("material_51", plate.materialObj[0].GetComponent<UISprite>().spriteName);
+		Assert.False(plate.materialObj[1].activeSelf);
+
+		GlobalParam.langage = 1;
+		plate = Open(2).plates[0];
+		Assert.Equal("Bronze Sword Lv.3", plate.itemNameLabel.text);
+		Assert.Equal("[fff700]+20%[-] fire element.\n[fff700]+10%[-] treasure chest drop rate.\n", Effects(plate));
+		Assert.Equal("Sword", plate.typeLabel.text);
+		Assert.Equal("Sell\n[ffcc00]500G[-]", plate.buttonLabel.text);
+	}
+
+	[Fact]
+	public void EquipAndRemoveChangeTheUnitsSlot(){
+		Item(0, Sword);
+		Item(1, Sword);
+		Item(2, Bow);
+		PlayerPrefs.SetInt("UnitItem0_0", -1);
+		Scene scene = Open(0, 0);
+		Assert.Equal(1, GlobalParam.WindowOpenCount);
+		Assert.Equal("装備", scene.plates[2].buttonLabel.text);
+		Tap(scene.plates[2]);
+		Assert.Equal(2, PlayerPrefs.GetInt("UnitItem0_0"));
+		// The change window is open now: a second press does nothing.
+		Assert.Equal(2, GlobalParam.WindowOpenCount);
+		Tap(scene.plates[1]);
+		Assert.Equal(2, PlayerPrefs.GetInt("UnitItem0_0"));
+
+		GlobalParam.WindowOpenCount = 0;
+		scene = Open(0, 0);
+		Assert.Equal("ロングボウ", scene.plates[0].itemNameLabel.text);
+		Assert.Equal("外す", scene.plates[0].buttonLabel.text);
+		Tap(scene.plates[0]);
+		Assert.Equal(-1, PlayerPrefs.GetInt("UnitItem0_0"));
+	}
+
+	[Fact]
+	public void CloseHidesTheDetailCard(){
+		Item(0, Sword);
+		GlobalParam.WindowOpenFlg = true;
+		ItemPlate plate = Open(1).plates[0];
+		Assert.Equal("CLOSE", plate.buttonLabel.text);
+		Tap(plate);
+		Assert.False(plate.gameObject.activeSelf);
+		Assert.False(GlobalParam.WindowOpenFlg);
+	}
+
+	[Fact]
+	public void ALockedItemCantBeSoldUntilItIsUnlocked(){
+		Item(0, Sword);
+		Item(1, Bow);
+		PlayerPrefs.SetInt("ProtectionItem0", 1);
+		Scene scene = Open(2);
+		ItemPlate locked = scene.plates[0], open = scene.plates[1];
+		Assert.Equal("売却不可", locked.buttonLabel.text);
+		Lock(open);
+		Assert.Equal(1, PlayerPrefs.GetInt("ProtectionItem1"));
+		Assert.Equal("売却不可", open.buttonLabel.text);
+		Tap(locked);
+		Tap(open);
+		Assert.Equal(0, PlayerPrefs.GetInt("Gold"));
+
+		Lock(locked);
+		Assert.False(PlayerPrefs.HasKey("ProtectionItem0"));
+		Assert.Equal("売却\n[ffcc00]500G[-]", locked.buttonLabel.text);
+		Tap(locked);
+		Assert.Equal(500, PlayerPrefs.GetInt("Gold"));
+		Assert.False(PlayerPrefs.HasKey("ItemData0"));
+		Assert.Equal(1, GetState.haveItemDataList.Single().itemIndex);
+	}
+
+	[Fact]
+	public void SmithChoosesARareItemAndResetsItsMaterials(){
+		Item(0, Bow);
+		Item(1, Sword);
+		PlayerPrefs.SetString("ItemMaterialData1", "1,5,10");
+		Scene scene = Open(5);
+		Tap(scene.plates[0]);
+		Assert.False(scene.choisPlate.gameObject.activeInHierarchy);
+		Tap(scene.plates[1]);
+		Assert.True(scene.choisPlate.gameObject.activeInHierarchy);
+		Assert.Equal("選択", scene.choisPlate.buttonLabel.text);
+		Assert.Contains("宝箱ドロップ率", Effects(scene.choisPlate));
+		Tap(scene.choisPlate);
+		Assert.False(PlayerPrefs.HasKey("ItemMaterialData1"));
+		Assert.DoesNotContain("宝箱ドロップ率", Effects(scene.choisPlate));
+	}
+}
