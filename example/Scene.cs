@@ -13,11 +13,12 @@ public class Scene
 	public const float Margin = 0.4415f;
 
 	public GameObject panel;
+	public ItemListWindow list;
 	public ItemPlate[] plates = new ItemPlate[7];
 	public ItemPlate choisPlate;
 	public Camera camera;
 
-	public Scene(int type,int unitIndex){
+	public Scene(int type,int itemPos,int unitIndex){
 		Engine.NewScene();
 		GameObject cameraObj = new GameObject("Main Camera");
 		cameraObj.tag = "MainCamera";
@@ -27,7 +28,7 @@ public class Scene
 
 		GameObject controller = new GameObject("Controller");
 		controller.tag = "MainControoler";
-		controller.AddComponent<ShopControoler>();
+		ShopControoler shop = controller.AddComponent<ShopControoler>();
 		BlackSmisControoler smith = controller.AddComponent<BlackSmisControoler>();
 		smith.unitIndex = unitIndex;
 
@@ -38,6 +39,12 @@ public class Scene
 		unitWindow.unitIndex = unitIndex;
 
 		panel = new GameObject("ItemList");
+		list = panel.AddComponent<ItemListWindow>();
+		list.type = type;
+		list.itemPos = itemPos;
+		list.unitIndex = unitIndex;
+		list.plates = plates;
+		shop.itemListWindow = smith.itemListWindow = unitWindow.itemListWindow = list;
 		GameObject anchor = Child("Row0", panel);
 		anchor.transform.position = new Vector3(0, Row0, 0);
 		for (int i = 0; i < plates.Length; i++) {
@@ -54,6 +61,12 @@ public class Scene
 	// A list card is on screen while the camera sees it; the choice card while its window is open.
 	public bool Visible(ItemPlate plate){
 		return plate == choisPlate ? plate.gameObject.activeInHierarchy : camera.Sees(plate.gameObject);
+	}
+
+	// A drag moves the list up by distance (negative: down); the cards then settle.
+	public void Drag(float distance){
+		panel.transform.position += new Vector3(0, distance, 0);
+		Frames();
 	}
 
 	// Runs frames until no card has moved for three of them.

@@ -8,6 +8,7 @@ public class BlackSmisControoler : MonoBehaviour
 	public int unitIndex;                //キャラのIndex値
 	public GameObject choisItemWindow;   //選んだアイテムのウィンドウ
 	public ItemPlate choisItemPlate;     //そのウィンドウのPlate
+	public ItemListWindow itemListWindow;   //アイテムリスト
 
 	/// <summary>
 	/// (public)
@@ -20,10 +21,11 @@ public class BlackSmisControoler : MonoBehaviour
 
 	/// <summary>
 	/// (public)
-	/// 刻印したマテリアルを外して、Plateを更新する
+	/// 刻印したマテリアルを外して、Plateとリストを更新する
 	/// </summary>
 	public void MaterialReset(int itemDataIndex,bool useMaterialFlg){
 		PlayerPrefs.DeleteKey("ItemMaterialData" + itemDataIndex);
 		choisItemPlate.InstancePlate(itemDataIndex,false,6,-1,unitIndex);
+		itemListWindow.Refill();
 	}
 }

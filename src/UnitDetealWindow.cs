@@ -6,6 +6,7 @@ using UnityEngine;
 public class UnitDetealWindow : MonoBehaviour
 {
 	public int unitIndex;   //表示してるキャラのIndex値
+	public ItemListWindow itemListWindow;   //アイテムリスト
 
 	//ウィンドウが開いたら深さを上げる
 	private void Start(){
@@ -18,6 +19,7 @@ public class UnitDetealWindow : MonoBehaviour
 	/// </summary>
 	public void OpenChangeItemWindow(int itemIndex,int itemPos){
 		PlayerPrefs.SetInt("UnitItem" + unitIndex + "_" + itemPos, GetState.haveItemDataList[itemIndex].itemIndex);
+		itemListWindow.Refill();
 	}
 
 	/// <summary>
@@ -26,5 +28,6 @@ public class UnitDetealWindow : MonoBehaviour
 	/// </summary>
 	public void OutQuiteItem(int itemPos,int _unitIndex){
 		PlayerPrefs.SetInt("UnitItem" + _unitIndex + "_" + itemPos, -1);
+		itemListWindow.Refill();
 	}
 }

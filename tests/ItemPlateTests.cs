@@ -24,15 +24,21 @@ public class ItemPlateTests
 		PlayerPrefs.SetInt("ItemNum", Math.Max(PlayerPrefs.GetInt("ItemNum"), i + 1));
 	}
 
+	// Item i of a numbered list: a common sword of level i+2 that sells for 10+i.
+	static void Items(int count){
+		for (int i = 0; i < count; i++) Item(i, "0,1,1,1,1,1,-1,0,-1,0,-1,0,0,0," + (10 + i) + "," + (i + 1));
+	}
+	static string Lv(int i){ return "ブロンズソード Lv." + (i + 2); }
+
 	static Scene Open(int type,int itemPos = -1){
-		Scene scene = new Scene(type, 0);
-		GetState.LoadHaveItemData();
-		for (int i = 0; i < GetState.haveItemDataList.Count; i++) {
-			scene.plates[i].posIndex = scene.plates[i].itemIndex = i;
-			scene.plates[i].InstancePlate(GetState.haveItemDataList[i].itemIndex, false, type, itemPos, 0);
-		}
+		Scene scene = new Scene(type, itemPos, 0);
 		scene.Frames();
 		return scene;
+	}
+
+	// The names on the cards on screen, top to bottom.
+	static string[] Shown(Scene scene){
+		return scene.plates.Where(scene.Visible).OrderByDescending(p => p.transform.position.y).Select(p => p.itemNameLabel.text).ToArray();
 	}
 
 	static void Tap(ItemPlate plate){ plate.buttonObj.GetComponent<UIButton>().OnClick(); }
@@ -71,6 +77,7 @@ public class ItemPlateTests
 		Scene scene = Open(0, 0);
 		Assert.Equal(1, GlobalParam.WindowOpenCount);
 		Assert.Equal("装備", scene.plates[2].buttonLabel.text);
+		Assert.False(scene.plates[3].gameObject.activeSelf);
 		Tap(scene.plates[2]);
 		Assert.Equal(2, PlayerPrefs.GetInt("UnitItem0_0"));
 		// The change window is open now: a second press does nothing.
@@ -136,5 +143,37 @@ public class ItemPlateTests
 		Tap(scene.choisPlate);
 		Assert.False(PlayerPrefs.HasKey("ItemMaterialData1"));
 		Assert.DoesNotContain("宝箱ドロップ率", Effects(scene.choisPlate));
+	}
+
+	[Fact]
+	public void ListFillsSevenCardsInOrderWithTheEquippedItemFirst(){
+		Items(9);
+		PlayerPrefs.SetInt("UnitItem0_0", 5);
+		Scene scene = Open(0, 0);
+		Assert.Equal(new[] { 5, 0, 1, 2, 3, 4, 5 }.Select(Lv), Shown(scene));
+		Assert.Equal("外す", scene.plates[0].buttonLabel.text);
+		Assert.Equal("装備", scene.plates[1].buttonLabel.text);
+	}
+
+	[Fact]
+	public void DraggingPastTheLastCardAndBackRefillsTheMovedCards(){
+		Items(10);
+		Scene scene = Open(2);
+		scene.Drag(7 * Scene.Margin);
+		Assert.Equal(new[] { 7, 8, 9 }.Select(Lv), Shown(scene));
+		Assert.Equal(Lv(7), scene.plates[0].itemNameLabel.text);
+		scene.Drag(-7 * Scene.Margin);
+		Assert.Equal(Enumerable.Range(0, 7).Select(Lv), Shown(scene));
+	}
+
+	[Fact]
+	public void ASaleFromTheRefilledListSellsTheItemTheCardShows(){
+		Items(3);
+		Scene scene = Open(2);
+		Tap(scene.plates[0]);
+		Assert.Equal(new[] { 1, 2 }.Select(Lv), Shown(scene));
+		Tap(scene.plates[0]);
+		Assert.False(PlayerPrefs.HasKey("ItemData1"));
+		Assert.Equal(10 + 11, PlayerPrefs.GetInt("Gold"));
 	}
 }
