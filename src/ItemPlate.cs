@@ -110,7 +110,7 @@ public class ItemPlate : MonoBehaviour
 					   && type != 2 && type != 5 && type != 6){
 						// The card moves only if the target entry exists. Otherwise it stays
 						// parked above the view.
-						if((itemIndex + skipCount) < GetState.haveItemDataList.Count){
+						if((itemIndex + skipCount - 1) < GetState.haveItemDataList.Count){
 							itemIndex += skipCount-1;
 							posIndex += skipCount;
 							gameObject.transform.position = new Vector3(startPlate.transform.position.x,
@@ -412,7 +412,7 @@ public class ItemPlate : MonoBehaviour
 			// Effect i is stored as a pair at 6+2i (kind) and 7+2i (value). A kind of -1 marks an
 			// empty pair.
 			if(itemDatas[i*2+6] != -1){
-				_koukaFlg = ShowAbrtyText(i,itemDatas[i*2+6],itemDatas[i*2+7]);
+				_koukaFlg |= ShowAbrtyText(i,itemDatas[i*2+6],itemDatas[i*2+7]);
 			}
 		}
 		// Socketed materials add their own pairs: itemMaterialData[0] holds the filled count, and
@@ -420,13 +420,13 @@ public class ItemPlate : MonoBehaviour
 		if(PlayerPrefs.HasKey("ItemMaterialData"+itemDataIndex)){
 			for (int i = 0; i < materialNum; i++) {
 				if(itemMaterialData[i*2+1] != -1){
-					_maKoukaFlg = ShowAbrtyText(i,itemMaterialData[i*2+1],itemMaterialData[i*2+2]);
+					_maKoukaFlg |= ShowAbrtyText(i,itemMaterialData[i*2+1],itemMaterialData[i*2+2]);
 				}
 			}
 		}
 
-		// The "None" text appears only when neither pass reports a shown effect. Each flag holds
-		// the result of the last pair it handled.
+		// The "None" text appears only when neither pass reports a shown effect. Each flag is true
+		// once any pair it handled wrote an effect line.
 		if (!_koukaFlg && !_maKoukaFlg) {
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text = "特殊効果:なし";
 			else BigText.GetComponentInChildren<UILabel>().text = "Special effects: None";
@@ -444,7 +444,7 @@ public class ItemPlate : MonoBehaviour
 	private bool ShowAbrtyText(int i,int type,int koukaNum)
 	{
 		bool _koukaFlg = false;
-		// Kinds 0 to 9 report true. Kinds 10 to 18 append text but leave the result false.
+		// Kinds 0 to 18 write an effect line and report true. An unknown kind reports false.
 		switch (type) {
 		case 0:
 			if(GlobalParam.langage == 0) BigText.GetComponentInChildren<UILabel>().text += "火属性の力を[fff700]" + koukaNum + "%[-]帯びる";
@@ -510,11 +510,11 @@ public class ItemPlate : MonoBehaviour
 			break;
 		case 13:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "弾速[fff700]+" + (koukaNum * 0.1f) + "[-]";
-			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]+" + koukaNum + "[-] bullet speed.";
+			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]+" + (koukaNum * 0.1f) + "[-] bullet speed.";
 			break;
 		case 14:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "飛距離[fff700]+" + (koukaNum * 0.1f) + "[-]";
-			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]+" + koukaNum + "[-] range.";
+			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]+" + (koukaNum * 0.1f) + "[-] range.";
 			break;
 		case 15:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "[fff700]ホーミング効果[-]追加";
@@ -535,7 +535,7 @@ public class ItemPlate : MonoBehaviour
 		}
 		// A newline is appended even for an unknown kind, so every handled pair takes one line.
 		BigText.GetComponentInChildren<UILabel>().text += "\n"; //改行
-		return _koukaFlg;
+		return _koukaFlg || (type >= 10 && type <= 18);
 	}
 
 	/// <summary>
@@ -596,6 +596,7 @@ public class ItemPlate : MonoBehaviour
 					itemTextLabel [num - 1].text = "+" + (itemDatas [num] * 0.1f).ToString ("f1");
 					itemTextLabel [num - 1].color = stateColor [0];
 				} else {
+					itemTextLabel [num - 1].text = (itemDatas [num] * 0.1f).ToString ("f1");
 					itemTextLabel [num - 1].color = stateColor [1];		
 				}
 			}

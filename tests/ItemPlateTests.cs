@@ -176,4 +176,40 @@ public class ItemPlateTests
 		Assert.False(PlayerPrefs.HasKey("ItemData1"));
 		Assert.Equal(10 + 11, PlayerPrefs.GetInt("Gold"));
 	}
+
+	[Fact]
+	public void EffectsOfEveryKindAreShownAndNoneOnlyWithoutAny(){
+		Item(0, "0,1,1,1,1,1,10,15,-1,0,-1,0,0,0,10,0");
+		Item(1, "0,1,1,1,1,1,0,20,12,5,-1,0,0,0,10,0");
+		Item(2, "0,1,1,1,1,1,-1,0,-1,0,-1,0,3,0,10,0");
+		PlayerPrefs.SetString("ItemMaterialData2", "1,11,5");
+		Item(3, Bow);
+		Scene scene = Open(2);
+		Assert.Equal("攻撃力[fff700]15%[-]UP\n", Effects(scene.plates[0]));
+		Assert.Equal("火属性の力を[fff700]20%[-]帯びる\n攻撃速度[fff700]5%[-]UP\n", Effects(scene.plates[1]));
+		Assert.Equal("HP[fff700]5%[-]UP\n", Effects(scene.plates[2]));
+		Assert.Equal("特殊効果:なし", Effects(scene.plates[3]));
+	}
+
+	[Fact]
+	public void ANegativeModifierInStatFiveShowsItsValue(){
+		Item(0, "3,0,0,-20,5,-5,-1,0,-1,0,-1,0,2,0,300,0");
+		Assert.Equal(new[] { "-", "-", "-0.20", "+0.5", "-0.5" }, Open(2).plates[0].itemTextLabel.Select(l => l.text));
+	}
+
+	[Fact]
+	public void BulletSpeedAndRangeShowTheSameFigureInEnglishAsInJapanese(){
+		GlobalParam.langage = 1;
+		Item(0, "0,1,1,1,1,1,13,5,14,15,-1,0,0,0,10,0");
+		Assert.Equal("[fff700]+0.5[-] bullet speed.\n[fff700]+1.5[-] range.\n", Effects(Open(2).plates[0]));
+	}
+
+	[Fact]
+	public void TheLastItemOfASevenItemUnitListCanBeReached(){
+		Items(7);
+		PlayerPrefs.SetInt("UnitItem0_0", 3);
+		Scene scene = Open(0, 0);
+		scene.Drag(Scene.Margin);
+		Assert.Equal(Lv(6), Shown(scene).Last());
+	}
 }
