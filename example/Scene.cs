@@ -13,7 +13,6 @@ public class Scene
 	public const float Margin = 0.4415f;
 
 	public GameObject panel;
-	public ItemListWindow list;
 	public ItemPlate[] plates = new ItemPlate[7];
 	public ItemPlate choisPlate;
 	public Camera camera;
@@ -39,7 +38,7 @@ public class Scene
 		unitWindow.unitIndex = unitIndex;
 
 		panel = new GameObject("ItemList");
-		list = panel.AddComponent<ItemListWindow>();
+		ItemListWindow list = panel.AddComponent<ItemListWindow>();
 		list.type = type;
 		list.itemPos = itemPos;
 		list.unitIndex = unitIndex;
