@@ -186,6 +186,8 @@ public class ItemPlate : MonoBehaviour
 		}
 
 		if (type != 5 && type != 6) {
+			// A reused card drops the mark of the item it showed before; newFlg sets it again below.
+			newMark.SetActive (false);
 			if (itemPos != -1) {
 				if (posIndex == 0) {
 					// PlayerPrefs.GetInt returns 0 for a missing key, not -1. Only an explicitly
