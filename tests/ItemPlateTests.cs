@@ -175,6 +175,14 @@ public class ItemPlateTests
 		Tap(scene.plates[0]);
 		Assert.False(PlayerPrefs.HasKey("ItemData1"));
 		Assert.Equal(10 + 11, PlayerPrefs.GetInt("Gold"));
+
+		// Selling the last item at the bottom of a scrolled list leaves no gap on the way back up.
+		Items(10);
+		scene = Open(2);
+		scene.Drag(3 * Scene.Margin);
+		Tap(scene.plates.First(p => p.itemNameLabel.text == Lv(9)));
+		scene.Drag(-3 * Scene.Margin);
+		Assert.Equal(Enumerable.Range(0, 7).Select(Lv), Shown(scene));
 	}
 
 	[Fact]
