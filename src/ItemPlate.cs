@@ -501,43 +501,52 @@ public class ItemPlate : MonoBehaviour
 		case 10:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "攻撃力[fff700]" + koukaNum + "%[-]UP";
 			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]+" + koukaNum + "%[-] ATK.";
+			_koukaFlg = true;
 			break;
 		case 11:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "HP[fff700]" + koukaNum + "%[-]UP";
 			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]+" + koukaNum + "%[-] HP.";
+			_koukaFlg = true;
 			break;
 		case 12:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "攻撃速度[fff700]" + koukaNum + "%[-]UP";
 			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]+" + koukaNum + "%[-] attack speed.";
+			_koukaFlg = true;
 			break;
 		case 13:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "弾速[fff700]+" + (koukaNum * 0.1f) + "[-]";
 			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]+" + (koukaNum * 0.1f) + "[-] bullet speed.";
+			_koukaFlg = true;
 			break;
 		case 14:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "飛距離[fff700]+" + (koukaNum * 0.1f) + "[-]";
 			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]+" + (koukaNum * 0.1f) + "[-] range.";
+			_koukaFlg = true;
 			break;
 		case 15:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "[fff700]ホーミング効果[-]追加";
 			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]homing[-] effect.";
+			_koukaFlg = true;
 			break;
 		case 16:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "[fff700]爆発効果[-]追加";
 			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]explosive[-] effect.";
+			_koukaFlg = true;
 			break;
 		case 17:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "[fff700]貫通効果[-]追加";
 			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]piercing[-] effect.";
+			_koukaFlg = true;
 			break;
 		case 18:
 			if(GlobalParam.langage == 0)BigText.GetComponentInChildren<UILabel>().text += "[fff700]オブジェクト破壊[-]追加";
 			else BigText.GetComponentInChildren<UILabel>().text += "[fff700]object breaking[-] effect.";
+			_koukaFlg = true;
 			break;
 		}
 		// A newline is appended even for an unknown kind, so every handled pair takes one line.
 		BigText.GetComponentInChildren<UILabel>().text += "\n"; //改行
-		return _koukaFlg || (type >= 10 && type <= 18);
+		return _koukaFlg;
 	}
 
 	/// <summary>
